@@ -1,0 +1,7 @@
+namespace Allabex.Core
+{
+    public class ApplicationContext
+    {
+        public static ApplicationContext Current { get; set; }
+    }
+}

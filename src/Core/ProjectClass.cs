@@ -1,0 +1,6 @@
+namespace Allabex.Core
+{
+    public class ProjectClass
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Allabex.Core
+{
+    public class WinServiceContext : ApplicationContext
+    {
+        public bool UseLicensing { get; set; }
+
+        public ProjectClass ProjectClass { get; set; }
+    }
+}
